@@ -87,7 +87,7 @@ public class BearIdle : MonoBehaviour {
 						}
 					}
 				}
-				else{
+				else if(!death){
 					myTransform.animation.Play("2LegsRoar");
 					StartCoroutine(waitfire());
 				}

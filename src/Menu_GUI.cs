@@ -114,7 +114,7 @@ public class Menu_GUI : MonoBehaviour
            
            if (GUI.Button(new Rect(originalWidth/2-265,originalHeight-310, 530, 80),string.Empty,NObtn))
            {
-              StartCoroutine(waitforsound());
+              if(PlayerPrefs.GetInt("sound") == 1) StartCoroutine(waitforsound());
               bannerView1.Hide();
               Exit = false;
            }
