@@ -157,7 +157,7 @@ public class GUI_Controller : MonoBehaviour {
 						Time.timeScale = 1;
 						Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 						Handheld.StartActivityIndicator();
-						if(Application.loadedLevel==24){
+						if(Application.loadedLevel==13){
 								Application.LoadLevel("Levels");
 						}
 						else{

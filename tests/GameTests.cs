@@ -41,6 +41,8 @@ public class GameTests : IDisposable
 		return (Script<Transform>(name).position - Script<Transform>("Player").position).magnitude;
 	}
 
+	static readonly string[] killAll = { "fire", "hit Panther", "hit BearIdle", "hit BearIdle", "hit BearWalk", "wait 0.5", "hit BearWalk" };
+
 	string StartLevel1()
 	{
 		return Do("click play", "click level1", "click startstyle");
@@ -200,12 +202,21 @@ public class GameTests : IDisposable
 	public void KillingEveryAnimalCompletesTheMissionAndNextOpensTheNextLevel()
 	{
 		StartLevel1();
-		string said = Do("fire", "hit Panther", "hit BearIdle", "hit BearIdle", "hit BearWalk", "wait 0.5", "hit BearWalk", "look");
+		string said = Do(killAll) + Do("look");
 		Assert.Contains("texture missioncompletetexture", said);
 		Assert.Contains("interstitial ad shown", said);
 		Assert.Contains("scene Level2 loaded", Do("click nextstyle"));
 		said = Do("click startstyle", "click pausestyle", "click homestyle", "click play", "look");
 		Assert.Contains("button level2, button lock3", said);
+	}
+
+	[Fact]
+	public void NextOnTheLastLevelGoesBackToTheLevelSelect()
+	{
+		PlayerPrefs.SetInt("PlayedLevels", 13);
+		Do("click play", "click level12", "click startstyle");
+		Do(killAll);
+		Assert.Contains("scene Levels loaded", Do("click nextstyle"));
 	}
 
 	[Fact]
