@@ -185,17 +185,16 @@ public class GameTests : IDisposable
 	public void TheWalkingBearAndThePantherGoRoundTheirWaypoints()
 	{
 		StartLevel1();
-		var seen = new Dictionary<string, List<float>> { { "BearWalk", new List<float>() }, { "Panther", new List<float>() } };
+		List<float> walk = new List<float> { 0 }, panther = new List<float> { 0 };
 		for (int i = 0; i < 60; i++) {
 			Do("wait 1");
-			float[] numbers = { Script<BearWAlk>("BearWalk").number, Script<PantherController1>("Panther").number };
-			foreach (var (name, number) in new[] { ("BearWalk", numbers[0]), ("Panther", numbers[1]) }) {
-				List<float> list = seen[name];
-				if (list.Count == 0 || list[list.Count - 1] != number) list.Add(number);
-			}
+			float number = Script<BearWAlk>("BearWalk").number;
+			if (walk[walk.Count - 1] != number) walk.Add(number);
+			number = Script<PantherController1>("Panther").number;
+			if (panther[panther.Count - 1] != number) panther.Add(number);
 		}
-		Assert.Equal(new float[] { 0, 1, 2, 3, 4, 1 }, seen["BearWalk"].GetRange(0, 6));
-		Assert.Equal(new float[] { 0, 1, 2, 3, 4, 1 }, seen["Panther"].GetRange(0, 6));
+		Assert.Equal(new float[] { 0, 1, 2, 3, 4, 1 }, walk.GetRange(0, 6));
+		Assert.Equal(new float[] { 0, 1, 2, 3, 4, 1 }, panther.GetRange(0, 6));
 	}
 
 	[Fact]
