@@ -98,7 +98,6 @@ public class GameTests : IDisposable
 	[Fact]
 	public void TheBannerHandlersRunWhenItLoadsAndPausingShowsTheInterstitial()
 	{
-		Game.Start();
 		string said = output.ToString();
 		Assert.Contains("HandleAdLoaded event received.", said);
 		Assert.Contains("banner ad hidden", said);
