@@ -81,7 +81,7 @@ public class BearIdle : MonoBehaviour {
 						StartCoroutine(waithit());
 						if(roar){
 							if(PlayerPrefs.GetInt("sound") == 1){
-							audio.PlayOneShot(deathsound);
+							audio.PlayOneShot(roarsound);
 							}
 							roar = false;
 						}

@@ -88,7 +88,7 @@ public class BearWAlk : MonoBehaviour {
 				StartCoroutine(waithit());
 				if(roar){
 					if(PlayerPrefs.GetInt("sound") == 1){
-					audio.PlayOneShot(deathsound);
+					audio.PlayOneShot(roarsound);
 					}
 					roar = false;
 				}
@@ -289,7 +289,7 @@ public class BearWAlk : MonoBehaviour {
 	}
 	IEnumerator Waitthree(float waitTime){
 		yield return new WaitForSeconds(waitTime);	
-		number = 3;
+		if(number == 2) number = 3;
 
 	}
 	IEnumerator Waitfour(float waitTime){

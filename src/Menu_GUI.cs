@@ -44,6 +44,7 @@ public class Menu_GUI : MonoBehaviour
 	{
 		if(Input.GetKeyDown(KeyCode.Escape)){
       	  Exit = true;
+      	  bannerView1.Show();
         }
 	}
 	
@@ -132,6 +133,7 @@ public class Menu_GUI : MonoBehaviour
     {
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 
+        if(bannerView1 != null) bannerView1.Destroy();
         bannerView1 = new BannerView(adUnitId, AdSize.MediumRectangle, AdPosition.Bottom);
         // Register for ad events.
         bannerView1.AdLoaded += HandleAdLoaded;

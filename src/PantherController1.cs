@@ -187,7 +187,7 @@ public class PantherController1 : MonoBehaviour
     
     IEnumerator Waittwo(float waitTime) {
          yield return new WaitForSeconds(waitTime);
-         number = 2;
+         if(number == 1) number = 2;
     }
     
     IEnumerator Waitthree(float waitTime) {

@@ -84,8 +84,10 @@ public class GameTests : IDisposable
 	[Fact]
 	public void EscapeOpensTheExitDialogueNoClosesItAndYesQuits()
 	{
-		Assert.Contains("texture ExitDialogue", Do("key Escape", "look"));
-		string said = Do("click NObtn", "look");
+		string said = Do("key Escape", "look");
+		Assert.Contains("banner ad shown", said);
+		Assert.Contains("texture ExitDialogue", said);
+		said = Do("click NObtn", "look");
 		Assert.Contains("banner ad hidden", said);
 		Assert.Contains("button play", said);
 		Assert.DoesNotContain("ExitDialogue", said);
@@ -194,6 +196,20 @@ public class GameTests : IDisposable
 		}
 		Assert.Equal(new float[] { 0, 1, 2, 3, 4, 1 }, walk.GetRange(0, 6));
 		Assert.Equal(new float[] { 0, 1, 2, 3, 4, 1 }, panther.GetRange(0, 6));
+	}
+
+	[Fact]
+	public void TheWalkingBearLeavesAWaypointForGoodWhenTheNextIsClose()
+	{
+		StartLevel1();
+		Script<BearWAlk>("BearWalk").target4.position = new Vector3(74, 0, 100);
+		List<float> walk = new List<float> { 0 };
+		for (int i = 0; i < 1800; i++) {
+			Do("wait 0.03");
+			float number = Script<BearWAlk>("BearWalk").number;
+			if (walk[walk.Count - 1] != number) walk.Add(number);
+		}
+		Assert.Equal(new float[] { 0, 1, 2, 3, 4, 1 }, walk.GetRange(0, 6));
 	}
 
 	[Fact]

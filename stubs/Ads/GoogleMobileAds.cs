@@ -42,9 +42,19 @@ namespace GoogleMobileAds.Api
 			Debug.Log("banner ad shown");
 		}
 
+		public void Show()
+		{
+			Debug.Log("banner ad shown");
+		}
+
 		public void Hide()
 		{
 			Debug.Log("banner ad hidden");
+		}
+
+		public void Destroy()
+		{
+			Debug.Log("banner ad destroyed");
 		}
 	}
 
