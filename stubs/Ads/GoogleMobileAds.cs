@@ -39,7 +39,7 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request)
 		{
 			if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
-			Debug.Log("banner ad shown");
+			Show();
 		}
 
 		public void Show()
